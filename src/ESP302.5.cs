@@ -3,7 +3,6 @@ using System.Text;
 using System.Globalization;
 using System.Resources;
 using Pelrevan.Communication;
-using Pelrevan.Communication.Devices;
 using Pelrevan.Communication.TCPIP;
 
 namespace CommandInterfaceESP302
