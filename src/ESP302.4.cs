@@ -1412,7 +1412,7 @@ namespace CommandInterfaceESP302
             for (int axis = 0; axis < nbItems; axis++)
             {
                 // construct 2:nbItems entries of param list
-                strParamListEntryNth = nthPhysicalAxisNumber[axis].ToString(m_strPrecision, System.Globalization.CultureInfo.InvariantCulture);
+                strParamListEntryNth = nthPhysicalAxisNumber[axis].ToString(CultureInfo.InvariantCulture);
 
                 // check if anything is leading the strParamListEntryNth value
                 if (axis == 0 && string.IsNullOrEmpty(strParamListEntry))

@@ -31,12 +31,17 @@ namespace ESP302Simulator
         // What a fresh controller answers to a getter that was never set; "0" for the others.
         private static readonly Dictionary<string, string> s_initialValues = new Dictionary<string, string>
         {
-            ["BK"] = "0,0", ["BM"] = "0,0", ["BP"] = "0,0", ["QR"] = "0,0", ["HC"] = "0,0,0"
+            ["BK"] = "0,0", ["BM"] = "0,0", ["BP"] = "0,0", ["QR"] = "0,0", ["HB"] = "0,0", ["HC"] = "0,0,0",
+            ["VU"] = "20", ["AU"] = "80", ["AE"] = "80", ["JK"] = "800", ["CL"] = "1", ["QM"] = "1", ["QI"] = "1", ["QV"] = "48"
         };
         private static readonly Regex s_syntax = new Regex(@"^(\d*)(TS1|TX1|VE\d|[A-Z]{2})(\?)?(.*)$");
 
         private readonly Dictionary<string, string[]> m_values = new Dictionary<string, string[]>();
         private readonly double[] m_position = new double[AxisCount + 1];
+        private readonly bool[] m_motorOn = new bool[AxisCount + 1];
+        private int[] m_group = new int[0];
+        private bool m_groupOn;
+        private int m_outputs;
         private int m_lastError;
         private TcpListener m_listener;
 
@@ -133,8 +138,45 @@ namespace ESP302Simulator
                     case "MT":
                     case "MV":
                     case "MZ":
-                        // A move ends at once, so motion is always done.
+                    case "HS":
+                        // A move ends at once, so motion is always done and the group stopped.
                         if (query) return "0,1";
+                        break;
+                    case "MO":
+                    case "MF":
+                        if (query) return m_motorOn[n] ? "0,1" : "0,0";
+                        m_motorOn[n] = mnemonic == "MO";
+                        break;
+                    case "HO":
+                    case "HF":
+                        if (query) return m_groupOn ? "0,1" : "0,0";
+                        m_groupOn = mnemonic == "HO";
+                        break;
+                    case "HN":
+                        if (query) break;
+                        // Axis numbers are whole numbers; "2.000000" names no axis.
+                        int[] axes = args.Select(a => int.TryParse(a, out int axis) ? axis : -1).ToArray();
+                        if (axes.Any(axis => axis < 1 || axis > AxisCount)) return Refuse(ErrorAxisOutOfRange);
+                        m_group = axes;
+                        break;
+                    case "HL":
+                        if (query && !m_values.ContainsKey(key)) return GroupPositions();
+                        for (int i = 0; !query && i < m_group.Length && i < args.Length; i++)
+                        {
+                            m_position[m_group[i]] = Number(args, i);
+                        }
+                        break;
+                    case "HP":
+                        return GroupPositions();
+                    case "UH":
+                        m_outputs |= 1 << n;
+                        break;
+                    case "UL":
+                        m_outputs &= ~(1 << n);
+                        break;
+                    case "SB":
+                        if (query) return "0," + m_outputs;
+                        m_outputs = (int)Number(args, 0);
                         break;
                     case "PA":
                     case "DH":
@@ -167,6 +209,11 @@ namespace ESP302Simulator
         {
             m_lastError = errorCode;
             return errorCode.ToString(CultureInfo.InvariantCulture) + ",";
+        }
+
+        private string GroupPositions()
+        {
+            return "0," + string.Join(",", m_group.Select(axis => m_position[axis].ToString(CultureInfo.InvariantCulture)));
         }
 
         private static string Reply(double value)

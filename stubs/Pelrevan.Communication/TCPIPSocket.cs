@@ -2,6 +2,7 @@
 // System.Net.Sockets with only the members that the ESP302 command interface calls. Each command
 // is sent with a line end and one reply line is read.
 using System;
+using System.Net;
 using System.Net.Sockets;
 using System.Text;
 
@@ -23,7 +24,6 @@ namespace Pelrevan.Communication.TCPIP
     /// </summary>
     public class TCPIPSocket
     {
-        private TcpClient m_client;
         private NetworkStream m_stream;
         private string m_lastError = string.Empty;
         private int m_sendingTimeout = 1000;
@@ -39,24 +39,42 @@ namespace Pelrevan.Communication.TCPIP
             m_lastError = string.Empty;
             m_sendingTimeout = timeout;
             m_readingTimeout = timeout;
-            TcpClient client = new TcpClient();
+            Socket socket = null;
             try
             {
-                if (!client.ConnectAsync(address, port).Wait(timeout))
+                IPAddress ip = Dns.GetHostAddresses(address)[0];
+                socket = new Socket(ip.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                // A non-blocking connect waited for with Poll keeps the time-out without the
+                // thread pool.
+                socket.Blocking = false;
+                try
                 {
-                    client.Dispose();
-                    m_lastError = "Connection to " + address + ":" + port + " timed out";
-                    return (int)ControlCode.err_failure;
+                    socket.Connect(new IPEndPoint(ip, port));
                 }
+                catch (SocketException ex) when (ex.SocketErrorCode == SocketError.WouldBlock || ex.SocketErrorCode == SocketError.InProgress)
+                {
+                }
+                if (!socket.Poll(timeout * 1000, SelectMode.SelectWrite))
+                {
+                    throw new TimeoutException("Connection to " + address + ":" + port + " timed out");
+                }
+                int error = (int)socket.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Error);
+                if (error != 0)
+                {
+                    throw new SocketException(error);
+                }
+                socket.Blocking = true;
             }
             catch (Exception ex)
             {
-                client.Dispose();
-                m_lastError = ex.GetBaseException().Message;
+                if (socket != null)
+                {
+                    socket.Dispose();
+                }
+                m_lastError = ex.Message;
                 return (int)ControlCode.err_failure;
             }
-            m_client = client;
-            m_stream = client.GetStream();
+            m_stream = new NetworkStream(socket, true);
             m_stream.WriteTimeout = m_sendingTimeout;
             m_stream.ReadTimeout = m_readingTimeout;
             return (int)ControlCode.err_success;
@@ -127,11 +145,10 @@ namespace Pelrevan.Communication.TCPIP
         /// </summary>
         public int DeviceClose()
         {
-            if (m_client != null)
+            if (m_stream != null)
             {
-                m_client.Dispose();
+                m_stream.Dispose();
             }
-            m_client = null;
             m_stream = null;
             return (int)ControlCode.err_success;
         }

@@ -39,5 +39,62 @@ namespace CommandInterfaceESP302.Tests
             Assert.Equal(0, controller.TP(1, out float position, out errstring));
             Assert.Equal(5f, position);
         }
+
+        [Fact]
+        public void AxisMotionSettings()
+        {
+            ESP302 controller = Simulated.Open();
+            Assert.Equal(0, controller.VA(1, 2.5f, out string errstring));
+            Assert.Equal(0, controller.SN(2, 3, out errstring));
+            Assert.Equal(0, controller.BN(3, true, out errstring));
+            Assert.Equal(0, controller.VA_Get(1, out float velocity, out errstring));
+            Assert.Equal(2.5f, velocity);
+            Assert.Equal(0, controller.SN_Get(2, out int unit, out errstring));
+            Assert.Equal(3, unit);
+            Assert.Equal(0, controller.BN_Get(3, out bool enabled, out errstring));
+            Assert.True(enabled);
+        }
+
+        [Fact]
+        public void ServoAndMotor()
+        {
+            ESP302 controller = Simulated.Open();
+            Assert.Equal(0, controller.KP(1, 0.25f, out string errstring));
+            Assert.Equal(0, controller.KP_Get(1, out float gain, out errstring));
+            Assert.Equal(0.25f, gain);
+            Assert.Equal(0, controller.MO(1, out errstring));
+            Assert.Equal(0, controller.MO_Get(1, out bool on, out errstring));
+            Assert.True(on);
+            Assert.Equal(0, controller.MF(1, out errstring));
+            Assert.Equal(0, controller.MO_Get(1, out on, out errstring));
+            Assert.False(on);
+        }
+
+        [Fact]
+        public void MultiAxisGroup()
+        {
+            ESP302 controller = Simulated.Open();
+            Assert.Equal(0, controller.HN(1, new[] { 2 }, 1, out string errstring));
+            Assert.Equal(0, controller.HL(4f, new[] { -3f }, 1, out errstring));
+            Assert.Equal(0, controller.HP(out float[] positions, 2, out errstring));
+            Assert.Equal(new[] { 4f, -3f }, positions);
+            Assert.Equal(0, controller.TP(2, out float position, out errstring));
+            Assert.Equal(-3f, position);
+        }
+
+        [Fact]
+        public void DigitalIO()
+        {
+            ESP302 controller = Simulated.Open();
+            Assert.Equal(0, controller.UH(1, out string errstring));
+            Assert.Equal(0, controller.UH(3, out errstring));
+            Assert.Equal(0, controller.UL(1, out errstring));
+            Assert.Equal(0, controller.SB_Get(out int register, out errstring));
+            Assert.Equal(8, register);
+            Assert.Equal(0, controller.BK(1, 4, true, out errstring));
+            Assert.Equal(0, controller.BK_Get(1, out int bit, out bool level, out errstring));
+            Assert.Equal(4, bit);
+            Assert.True(level);
+        }
     }
 }
