@@ -669,9 +669,9 @@ namespace CommandInterfaceESP302
                             }
                             else
                             {
-                                stageModel = response;
-                                serialNumber = response;
-                                configurationName = response;
+                                stageModel = words[1];
+                                serialNumber = words[2];
+                                configurationName = words[3];
                             }
                         }
                         else

@@ -4,6 +4,7 @@
 // the device is modelled.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -20,6 +21,8 @@ namespace ESP302Simulator
         public const int ErrorUnknownCommand = 6;
         public const int ErrorAxisOutOfRange = 9;
         private const int AxisCount = 3;
+        private const int ProgramMemory = 65536;
+        private const string Version = "ESP302 simulator version 1.0";
 
         private static readonly HashSet<string> s_mnemonics = new HashSet<string>((
             "AB AC AE AF AP AU BA BG BK BL BM BN BO BP BQ CL CO DC DD DE DF DH DP DV EO EP EX FE FP GR " +
@@ -32,7 +35,12 @@ namespace ESP302Simulator
         private static readonly Dictionary<string, string> s_initialValues = new Dictionary<string, string>
         {
             ["BK"] = "0,0", ["BM"] = "0,0", ["BP"] = "0,0", ["QR"] = "0,0", ["HB"] = "0,0", ["HC"] = "0,0,0",
+            ["EO"] = "0,0", ["EX"] = "0,0",
             ["VU"] = "20", ["AU"] = "80", ["AE"] = "80", ["JK"] = "800", ["CL"] = "1", ["QM"] = "1", ["QI"] = "1", ["QV"] = "48"
+        };
+        private static readonly Dictionary<int, string> s_errorMessages = new Dictionary<int, string>
+        {
+            [0] = "NO ERROR DETECTED", [ErrorUnknownCommand] = "COMMAND DOES NOT EXIST", [ErrorAxisOutOfRange] = "AXIS NUMBER OUT OF RANGE"
         };
         private static readonly Regex s_syntax = new Regex(@"^(\d*)(TS1|TX1|VE\d|[A-Z]{2})(\?)?(.*)$");
 
@@ -43,6 +51,10 @@ namespace ESP302Simulator
         private bool m_groupOn;
         private int m_outputs;
         private int m_lastError;
+        private int m_lastErrorTime;
+        private readonly Stopwatch m_clock = Stopwatch.StartNew();
+        private readonly Dictionary<int, List<string>> m_programs = new Dictionary<int, List<string>>();
+        private int m_recording;
         private TcpListener m_listener;
 
         /// <summary>
@@ -121,6 +133,11 @@ namespace ESP302Simulator
                     return Refuse(ErrorAxisOutOfRange);
                 }
                 string key = prefix + mnemonic;
+                if (m_recording != 0 && mnemonic != "QP")
+                {
+                    m_programs[m_recording].Add(line.Trim());
+                    return "0,";
+                }
 
                 switch (mnemonic)
                 {
@@ -174,6 +191,64 @@ namespace ESP302Simulator
                     case "UL":
                         m_outputs &= ~(1 << n);
                         break;
+                    case "TE":
+                        if (!query) break;
+                        int code = m_lastError;
+                        m_lastError = 0;
+                        return "0," + code;
+                    case "TB":
+                        if (!query) return "0," + Message((int)Number(args, 0));
+                        string error = m_lastError + "," + m_lastErrorTime + "," + Message(m_lastError);
+                        m_lastError = 0;
+                        return "0," + error;
+                    case "ZZ":
+                    case "ZU":
+                        // ZZ is set in decimal and read in hex with a trailing h.
+                        if (!query && mnemonic == "ZZ") break;
+                        string[] configuration;
+                        m_values.TryGetValue("ZZ", out configuration);
+                        return "0," + ((int)Number(configuration, 0)).ToString("X") + "h";
+                    case "PH":
+                        // No limit or fault signal is ever raised.
+                        return "0,0h,0h";
+                    case "VE":
+                    case "VE1":
+                    case "VE2":
+                    case "VE3":
+                    case "VE4":
+                        return "0," + Version;
+                    case "ID":
+                        return "0,STAGE-" + n + ",SN000" + n + ",CONFIG-" + n;
+                    case "HZ":
+                        return "0," + AxisCount;
+                    case "TS":
+                        return "0," + string.Join(";", Enumerable.Range(1, AxisCount).Where(a => n == 0 || a == n).Select(AxisStatus));
+                    case "TS1":
+                        return "0," + AxisStatus(n);
+                    case "TX":
+                    case "TX1":
+                        return "0,group " + (m_groupOn ? "on" : "off") + ";" + (m_recording != 0 ? "recording program " + m_recording : "no program recording");
+                    case "XM":
+                        return "0," + (ProgramMemory - m_programs.Values.Sum(p => p.Sum(c => c.Length + 1))) + " bytes free";
+                    case "EP":
+                        m_recording = n;
+                        m_programs[n] = new List<string>();
+                        return "0,";
+                    case "QP":
+                        m_recording = 0;
+                        return "0,";
+                    case "LP":
+                        return "0," + (m_programs.TryGetValue(n, out List<string> program) ? string.Join(";", program) : "");
+                    case "XX":
+                        if (n == 0) m_programs.Clear();
+                        m_programs.Remove(n);
+                        return "0,";
+                    case "EO":
+                        // EO? answers the program number and the count of the last EO.
+                        if (query) break;
+                        key = mnemonic;
+                        args = new[] { prefix }.Concat(args).ToArray();
+                        break;
                     case "SB":
                         if (query) return "0," + m_outputs;
                         m_outputs = (int)Number(args, 0);
@@ -208,7 +283,19 @@ namespace ESP302Simulator
         private string Refuse(int errorCode)
         {
             m_lastError = errorCode;
+            m_lastErrorTime = (int)m_clock.ElapsedMilliseconds;
             return errorCode.ToString(CultureInfo.InvariantCulture) + ",";
+        }
+
+        private static string Message(int errorCode)
+        {
+            string message;
+            return s_errorMessages.TryGetValue(errorCode, out message) ? message : "UNKNOWN ERROR";
+        }
+
+        private string AxisStatus(int axis)
+        {
+            return axis + " motion done motor " + (m_motorOn[axis] ? "on" : "off");
         }
 
         private string GroupPositions()
@@ -224,7 +311,7 @@ namespace ESP302Simulator
         private static double Number(string[] args, int index)
         {
             double value;
-            if (index < args.Length && double.TryParse(args[index], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+            if (args != null && index < args.Length && double.TryParse(args[index], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
             {
                 return value;
             }

@@ -96,5 +96,56 @@ namespace CommandInterfaceESP302.Tests
             Assert.Equal(4, bit);
             Assert.True(level);
         }
+
+        [Fact]
+        public void StatusAndErrors()
+        {
+            ESP302 controller = Simulated.Open();
+            Assert.Equal(-1, controller.VA(9, 1f, out string errstring));
+            Assert.Equal(0, controller.TE_Get(out int code, out errstring));
+            Assert.Equal(9, code);
+            Assert.Equal(0, controller.ID(2, out string model, out string serial, out string configuration, out errstring));
+            Assert.Equal(new[] { "STAGE-2", "SN0002", "CONFIG-2" }, new[] { model, serial, configuration });
+        }
+
+        [Fact]
+        public void ControllerConfiguration()
+        {
+            ESP302 controller = Simulated.Open();
+            Assert.Equal(0, controller.ZZ(1018, out string errstring));
+            Assert.Equal(0, controller.ZZ_Get(out int configuration, out errstring));
+            Assert.Equal(1018, configuration);
+            Assert.Equal(0, controller.ZU(out configuration, out errstring));
+            Assert.Equal(1018, configuration);
+            Assert.Equal(0, controller.ZE(1, 3, out errstring));
+            Assert.Equal(0, controller.ZE_Get(1, out int eStop, out errstring));
+            Assert.Equal(3, eStop);
+        }
+
+        [Fact]
+        public void ProgramsAndTasks()
+        {
+            ESP302 controller = Simulated.Open();
+            Assert.Equal(0, controller.EP(1, out string errstring));
+            Assert.Equal(0, controller.VA(1, 2f, out errstring));
+            Assert.Equal(0, controller.PA(1, 4f, out errstring));
+            Assert.Equal(0, controller.QP(out errstring));
+            Assert.Equal(0, controller.LP(1, out string listing, out errstring));
+            Assert.Contains("1VA2.000000", listing);
+            Assert.Contains("1PA4.000000", listing);
+            Assert.Equal(0, controller.XX(1, out errstring));
+            Assert.Equal(0, controller.LP(1, out listing, out errstring));
+            Assert.DoesNotContain("1VA", listing);
+        }
+
+        [Fact]
+        public void DataAcquisition()
+        {
+            ESP302 controller = Simulated.Open();
+            Assert.Equal(0, controller.DC(4, 1, 1, 1, 10, 500, out string errstring));
+            Assert.Equal(0, controller.DE(1, out errstring));
+            Assert.Equal(0, controller.DD(out errstring));
+            Assert.Equal(0, controller.DF(out errstring));
+        }
     }
 }
