@@ -18,8 +18,8 @@ namespace ESP302Simulator
 {
     public class ControllerSimulator
     {
-        public const int ErrorUnknownCommand = 6;
-        public const int ErrorAxisOutOfRange = 9;
+        private const int ErrorUnknownCommand = 6;
+        private const int ErrorAxisOutOfRange = 9;
         private const int AxisCount = 3;
         private const int ProgramMemory = 65536;
         private const string Version = "ESP302 simulator version 1.0";
@@ -66,11 +66,6 @@ namespace ESP302Simulator
             m_listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
             return ((IPEndPoint)m_listener.LocalEndpoint).Port;
-        }
-
-        public void Stop()
-        {
-            m_listener.Stop();
         }
 
         private void Serve()

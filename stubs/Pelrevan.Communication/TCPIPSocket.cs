@@ -26,8 +26,6 @@ namespace Pelrevan.Communication.TCPIP
     {
         private NetworkStream m_stream;
         private string m_lastError = string.Empty;
-        private int m_sendingTimeout = 1000;
-        private int m_readingTimeout = 1000;
 
         /// <summary>
         /// Connects to the controller, waiting at most timeout ms. Returns 0, or -1 with the reason
@@ -37,8 +35,6 @@ namespace Pelrevan.Communication.TCPIP
         {
             DeviceClose();
             m_lastError = string.Empty;
-            m_sendingTimeout = timeout;
-            m_readingTimeout = timeout;
             Socket socket = null;
             try
             {
@@ -75,8 +71,8 @@ namespace Pelrevan.Communication.TCPIP
                 return (int)ControlCode.err_failure;
             }
             m_stream = new NetworkStream(socket, true);
-            m_stream.WriteTimeout = m_sendingTimeout;
-            m_stream.ReadTimeout = m_readingTimeout;
+            m_stream.WriteTimeout = timeout;
+            m_stream.ReadTimeout = timeout;
             return (int)ControlCode.err_success;
         }
 
@@ -85,8 +81,6 @@ namespace Pelrevan.Communication.TCPIP
         /// </summary>
         public int DeviceTimeout(int sendingTimeout, int readingTimeout)
         {
-            m_sendingTimeout = sendingTimeout;
-            m_readingTimeout = readingTimeout;
             if (m_stream != null)
             {
                 m_stream.WriteTimeout = sendingTimeout;
