@@ -468,11 +468,10 @@ namespace CommandInterfaceESP302
                             }
                             else
                             {
-                                // programFile receives the whole trimmed reply, including the
-                                // error code and the count, not just the second field. It is
-                                // assigned before the count is parsed, so it is filled even when
-                                // that parse fails and -1 is returned.
-                                programFile = strResponse;
+                                // programFile receives the second field. It is assigned before
+                                // the count is parsed, so it is filled even when that parse fails
+                                // and -1 is returned.
+                                programFile = substr[1];
                                 int output;
                                 // Parsing an Int32 with NumberStyles.Any accepts a zero fraction
                                 // or an exponent: "5.0" gives 5 and "1E2" gives 100. "5.5" fails
@@ -778,8 +777,8 @@ namespace CommandInterfaceESP302
 
         
         /// <summary>
-        /// Sends "EX?" and reads a task count from the second field. At least three fields are
-        /// required even though only the second is parsed.
+        /// Sends "EX?" and reads a task count from the second field and the running tasks from
+        /// the fields after it. A reply of the code and the count alone means no task runs.
         /// </summary>
         public int EX_Get(out int numberOftasks, out string runningTasks, out string errstring)
         {
@@ -812,9 +811,8 @@ namespace CommandInterfaceESP302
                     substr = strResponse.Split(new[] { ',' });
                     int numberOfResponse = substr.Length;
                     char[] trimChar = { 'h', 'H' };
-                    // A reply of "0,1" has only two fields and is returned whole as the error
-                    // text, so the count stays int.MinValue.
-                    if (numberOfResponse >= 3)
+                    // A reply of "0,0" carries the count alone, when no task runs.
+                    if (numberOfResponse >= 2)
                     {
                         if (Int32.TryParse(substr[0], out error))
                         {
@@ -835,10 +833,9 @@ namespace CommandInterfaceESP302
                                 {
                                     errstring = com + "() has failed: An Error has occurred during " + substr[1] + " converstion to Int32 type";
                                 }
-                                // runningTasks receives the entire trimmed reply, including the
-                                // error code and count fields. It is set whether or not the count
-                                // parsed, so it can be non-empty on a call that returns -1.
-                                runningTasks = strResponse;
+                                // runningTasks receives the fields after the count, "" when
+                                // there are none. It is set whether or not the count parsed.
+                                runningTasks = string.Join(",", substr, 2, numberOfResponse - 2);
                             }
                         }
                         else

@@ -43,9 +43,9 @@ namespace CommandInterfaceESP302
             string axisNumberChar, msg, command;
             string mzString = "MZ";
             axisNumberChar = axisNumber.ToString(CultureInfo.InvariantCulture);
-            // The direction text is trimmed and sent inside double quotes. For axis 2 and " 1 ",
-            // the command is 2MZ"1".
-            string direction = "\"" + directionSign.Trim() + "\"";
+            // The direction text is trimmed and sent plain. For axis 2 and " 1 ", the command is
+            // 2MZ1.
+            string direction = directionSign.Trim();
             // The command is the axis number, then the mnemonic, then the argument, with no
             // separators. The invariant culture keeps the axis digits free of locale formatting.
             command = axisNumberChar + mzString + direction;

@@ -1554,13 +1554,13 @@ namespace CommandInterfaceESP302
         /// Field axisNumber shall be from 1 to total number of axes
         /// </summary>
         /// <param name="axisNumber">[in], Axis number shall be from 1 to total number of axes</param>
-        /// <param name="isMotionDone">[out], returns 0 for most motion types  otherwise returns the direction of motion</param>        /// <param name="errstring">[out], Occurred error description</param>/// <returns>0 - on success, -1 - on error</returns>
-        public int MT_Get(int axisNumber, out bool isMotionDone, out string errstring)
+        /// <param name="directionSign">[out], returns 0 for most motion types  otherwise returns the direction of motion</param>        /// <param name="errstring">[out], Occurred error description</param>/// <returns>0 - on success, -1 - on error</returns>
+        public int MT_Get(int axisNumber, out string directionSign, out string errstring)
         {
             // Query form "<axis>MT?". errstring starts empty for the final check.
             errstring = string.Empty;
-            // false is also left on failure, so read it only after a 0 return.
-            isMotionDone = false;
+            // Empty is also left on failure, so read it only after a 0 return.
+            directionSign = string.Empty;
 
             if (m_socket == null)
             {
@@ -1604,17 +1604,15 @@ namespace CommandInterfaceESP302
                             else  // No error returned
                             {
                                 // Parse response - data
-                                int retValue = 0;
-                                // The field is parsed as an integer with current-culture rules.
-                                if (int.TryParse(retOut[1].Trim(), out retValue))
+                                string retValue = retOut[1].Trim();
+                                // The field is kept as sent: 0, or the direction of motion.
+                                if (retValue.Length > 0)
                                 {
-                                    // Any nonzero reply becomes true whatever its sign, e.g. both
-                                    // 1 and -1. Only 0 gives false.
-                                    isMotionDone = Convert.ToBoolean(retValue);
+                                    directionSign = retValue;
                                 }
                                 else
                                 {
-                                    errstring = query + "() has failed: An Error has occurred during " + retOut[1] + " conversion to bool type";
+                                    errstring = query + "() has failed: An Error has occurred during " + retOut[1] + " conversion to string type";
                                 }
                             }
                         }

@@ -19,6 +19,7 @@ namespace ESP302Simulator
     public class ControllerSimulator
     {
         private const int ErrorUnknownCommand = 6;
+        private const int ErrorParameterOutOfRange = 7;
         private const int ErrorAxisOutOfRange = 9;
         private const int AxisCount = 3;
         private const int ProgramMemory = 65536;
@@ -35,12 +36,12 @@ namespace ESP302Simulator
         private static readonly Dictionary<string, string> s_initialValues = new Dictionary<string, string>
         {
             ["BK"] = "0,0", ["BM"] = "0,0", ["BP"] = "0,0", ["QR"] = "0,0", ["HB"] = "0,0", ["HC"] = "0,0,0",
-            ["EO"] = "0,0", ["EX"] = "0,0",
+            ["EO"] = "0,0",
             ["VU"] = "20", ["AU"] = "80", ["AE"] = "80", ["JK"] = "800", ["CL"] = "1", ["QM"] = "1", ["QI"] = "1", ["QV"] = "48"
         };
         private static readonly Dictionary<int, string> s_errorMessages = new Dictionary<int, string>
         {
-            [0] = "NO ERROR DETECTED", [ErrorUnknownCommand] = "COMMAND DOES NOT EXIST", [ErrorAxisOutOfRange] = "AXIS NUMBER OUT OF RANGE"
+            [0] = "NO ERROR DETECTED", [ErrorUnknownCommand] = "COMMAND DOES NOT EXIST", [ErrorParameterOutOfRange] = "PARAMETER OUT OF RANGE", [ErrorAxisOutOfRange] = "AXIS NUMBER OUT OF RANGE"
         };
         private static readonly Regex s_syntax = new Regex(@"^(\d*)(TS1|TX1|VE\d|[A-Z]{2})(\?)?(.*)$");
 
@@ -147,12 +148,22 @@ namespace ESP302Simulator
                         if (query) return "0,0";
                         break;
                     case "MD":
-                    case "MT":
                     case "MV":
-                    case "MZ":
                     case "HS":
                         // A move ends at once, so motion is always done and the group stopped.
                         if (query) return "0,1";
+                        break;
+                    case "MT":
+                        // No move is in progress, so there is no direction of motion.
+                        if (query) return "0,0";
+                        break;
+                    case "MZ":
+                        // The home direction is 0 or 1, sent plain.
+                        if (!query && rest != "0" && rest != "1") return Refuse(ErrorParameterOutOfRange);
+                        break;
+                    case "EX":
+                        // A task ends at once, so none runs.
+                        if (query) return "0,0";
                         break;
                     case "MO":
                     case "MF":

@@ -25,6 +25,12 @@ namespace CommandInterfaceESP302.Tests
             Assert.Equal(7.5f, position);
             Assert.Equal(0, controller.MD_Get(1, out bool done, out errstring));
             Assert.True(done);
+
+            ScriptedController moving = new ScriptedController("0,-");
+            ESP302 scripted = new ESP302();
+            Assert.Equal(0, scripted.OpenInstrument("127.0.0.1", moving.Port, 1000));
+            Assert.Equal(0, scripted.MT_Get(1, out string direction, out errstring));
+            Assert.Equal("-", direction);
         }
 
         [Fact]
@@ -38,6 +44,9 @@ namespace CommandInterfaceESP302.Tests
             Assert.Equal(2, mode);
             Assert.Equal(0, controller.TP(1, out float position, out errstring));
             Assert.Equal(5f, position);
+            Assert.Equal(0, controller.MZ(1, "1", out errstring));
+            Assert.Equal(0, controller.MZ_Get(1, out bool rising, out errstring));
+            Assert.True(rising);
         }
 
         [Fact]
@@ -136,6 +145,17 @@ namespace CommandInterfaceESP302.Tests
             Assert.Equal(0, controller.XX(1, out errstring));
             Assert.Equal(0, controller.LP(1, out listing, out errstring));
             Assert.DoesNotContain("1VA", listing);
+            Assert.Equal(0, controller.EO(1, 3, out errstring));
+            Assert.Equal(0, controller.EO_Get(out string programFile, out int times, out errstring));
+            Assert.Equal(("1", 3), (programFile, times));
+            Assert.Equal(0, controller.EX_Get(out int tasks, out string runningTasks, out errstring));
+            Assert.Equal((0, ""), (tasks, runningTasks));
+
+            ScriptedController running = new ScriptedController("0,1,task");
+            ESP302 scripted = new ESP302();
+            Assert.Equal(0, scripted.OpenInstrument("127.0.0.1", running.Port, 1000));
+            Assert.Equal(0, scripted.EX_Get(out tasks, out runningTasks, out errstring));
+            Assert.Equal((1, "task"), (tasks, runningTasks));
         }
 
         [Fact]
