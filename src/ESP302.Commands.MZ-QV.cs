@@ -40,7 +40,7 @@ namespace CommandInterfaceESP302
                 errstring = m_resManager.GetString("Error_001");
                 return (int)ControlCode.err_failure;
             }
-            string axisNumberChar, msg, command;
+            string axisNumberChar, command;
             string mzString = "MZ";
             axisNumberChar = axisNumber.ToString(CultureInfo.InvariantCulture);
             // The direction text is trimmed and sent plain. For axis 2 and " 1 ", the command is

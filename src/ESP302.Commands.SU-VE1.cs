@@ -47,11 +47,11 @@ namespace CommandInterfaceESP302
                 // With no connection nothing is sent. Error_001 is also the text used when
                 // DeviceQuery returns -2, so callers cannot tell the two cases apart.
                 errstring = m_resManager.GetString("Error_001");
-                return (Int32)(-1);
+                return -1;
             }
             String commandString = "SU?";
             // The invariant culture keeps the axis prefix as plain digits, so axis 1 gives "1".
-            String axisNumberString = axisNumber.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = axisNumber.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
             // A command is built as axis prefix, then mnemonic, then any value: "1", "SU?" and ""
@@ -185,10 +185,10 @@ namespace CommandInterfaceESP302
                 return -1;
             }
             String commandString = "SU";
-            String axisNumberString = axisNumber.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = axisNumber.ToString(CultureInfo.InvariantCulture);
             // m_strPrecision sets how many digits are sent. The invariant culture keeps '.' as the
             // decimal separator, so 2.5 is never sent as "2,5".
-            String encoderResolutionString = encoderResolution.ToString(m_strPrecision, (IFormatProvider)CultureInfo.InvariantCulture);
+            String encoderResolutionString = encoderResolution.ToString(m_strPrecision, CultureInfo.InvariantCulture);
 
             // Axis 1 with value 2.5 gives "1SU" followed by the formatted value.
             String toSendString = axisNumberString + commandString + encoderResolutionString;
@@ -424,7 +424,7 @@ namespace CommandInterfaceESP302
             String commandString = "TB";
             String axisNumberString = String.Empty;
             // Code 7 makes the command "TB7".
-            String errorCodeESPString = errorCodeESP.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String errorCodeESPString = errorCodeESP.ToString(CultureInfo.InvariantCulture);
 
             String toSendString = axisNumberString + commandString + errorCodeESPString;
             String receivedString_1 = String.Empty;
@@ -636,7 +636,7 @@ namespace CommandInterfaceESP302
             String commandString = "TE";
             String axisNumberString = String.Empty;
             // queryType is always appended, so 1 sends "TE1" and 0 sends "TE0".
-            String queryTypeString = queryType.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String queryTypeString = queryType.ToString(CultureInfo.InvariantCulture);
 
             String toSendString = axisNumberString + commandString + queryTypeString;
             String receivedString_1 = String.Empty;
@@ -731,7 +731,7 @@ namespace CommandInterfaceESP302
             }
             String commandString = "TP";
             // Axis 2 makes the command "2TP".
-            String axisNumberString = axisNumber.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = axisNumber.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
@@ -842,7 +842,7 @@ namespace CommandInterfaceESP302
             String commandString = "TS";
             // With 0 the command is "0TS", covering all axes. The number of data fields varies, so
             // only two fields are required.
-            String axisNumberString = axisNumberOrZeroForAll.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = axisNumberOrZeroForAll.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
@@ -946,7 +946,7 @@ namespace CommandInterfaceESP302
             }
             String commandString = "TS1";
             // Axis 1 makes the command "1TS1"; the trailing 1 is part of the mnemonic.
-            String axisNumberString = axisNumber.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = axisNumber.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
@@ -1047,7 +1047,7 @@ namespace CommandInterfaceESP302
                 return -1;
             }
             String commandString = "TV";
-            String axisNumberString = axisNumber.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = axisNumber.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
@@ -1357,7 +1357,7 @@ namespace CommandInterfaceESP302
             }
             String commandString = "UF";
             // Axis 3 makes the command "3UF".
-            String axisNumberString = axisNumber.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = axisNumber.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
@@ -1451,7 +1451,7 @@ namespace CommandInterfaceESP302
             }
             String commandString = "UH";
             // The bit number takes the place of the axis prefix, so bit 1 gives "1UH".
-            String axisNumberString = digitalIOBitNumber.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = digitalIOBitNumber.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
@@ -1545,7 +1545,7 @@ namespace CommandInterfaceESP302
             }
             String commandString = "UL";
             // The bit number takes the place of the axis prefix, so bit 1 gives "1UL".
-            String axisNumberString = digitalIOBitNumber.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = digitalIOBitNumber.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
@@ -1640,7 +1640,7 @@ namespace CommandInterfaceESP302
                 return -1;
             }
             String commandString = "VA?";
-            String axisNumberString = axisNumber.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = axisNumber.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
@@ -1748,10 +1748,10 @@ namespace CommandInterfaceESP302
                 return -1;
             }
             String commandString = "VA";
-            String axisNumberString = axisNumber.ToString((IFormatProvider)CultureInfo.InvariantCulture);
+            String axisNumberString = axisNumber.ToString(CultureInfo.InvariantCulture);
             // The value uses the same m_strPrecision and invariant formatting as SU, so '.' is
             // always the separator.
-            String velocityValueString = velocityValue.ToString(m_strPrecision, (IFormatProvider)CultureInfo.InvariantCulture);
+            String velocityValueString = velocityValue.ToString(m_strPrecision, CultureInfo.InvariantCulture);
 
             // Axis 1 with value 10 gives "1VA" followed by the formatted value.
             String toSendString = axisNumberString + commandString + velocityValueString;
