@@ -52,7 +52,7 @@ namespace CommandInterfaceESP302
                 if (strResult.Length > 0)
                 {
                     strResult = strResult.Trim();
-                    int errorness = 0;
+                    int errorCode = 0;
                     string[] valStrings = strResult.Split(',');
                     int valStringNumber = valStrings.Length;
                     char[] charsToTrim = { 'h', 'H' };
@@ -63,7 +63,7 @@ namespace CommandInterfaceESP302
                     {
                         // The command string goes into the message so the caller can tell which
                         // command drew a reply whose first field is not a number.
-                        if (false == int.TryParse(valStrings[0], out errorness))
+                        if (false == int.TryParse(valStrings[0], out errorCode))
                         {
                             errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
                         }
@@ -72,9 +72,9 @@ namespace CommandInterfaceESP302
                             // A nonzero leading field is the controller's error code and is
                             // returned as its decimal text, so the reply "7,0" gives errstring
                             // "7".
-                            if (errorness != 0)
+                            if (errorCode != 0)
                             {
-                                errstring = errorness.ToString();
+                                errstring = errorCode.ToString();
                             }
                         }
                     }
@@ -162,7 +162,7 @@ namespace CommandInterfaceESP302
 				if (strResult.Length > 0)
 				{
 					strResult = strResult.Trim();
-					int errorness = 0;
+					int errorCode = 0;
 					string[] valStrings = strResult.Split(',');
 					int valStringNumber = valStrings.Length;
 					char[] charsToTrim = { 'h', 'H' };
@@ -170,7 +170,7 @@ namespace CommandInterfaceESP302
 					// reply with fewer fields is returned as the error text.
 					if (valStringNumber >= 3)
 					{
-						if (false == int.TryParse(valStrings[0], out errorness))
+						if (false == int.TryParse(valStrings[0], out errorCode))
 						{
 							errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
 						}
@@ -178,9 +178,9 @@ namespace CommandInterfaceESP302
 						{
 							// The later fields are read only when the error code is 0. On a
 							// nonzero code the outputs keep their sentinels.
-							if (errorness != 0)
+							if (errorCode != 0)
 							{
-								errstring = errorness.ToString();
+								errstring = errorCode.ToString();
 							}
 							else
 							{
@@ -287,7 +287,7 @@ namespace CommandInterfaceESP302
                 if (strResult.Length > 0)
                 {
                     strResult = strResult.Trim();
-                    int errorness = 0;
+                    int errorCode = 0;
                     string[] valStrings = strResult.Split(',');
                     int valStringNumber = valStrings.Length;
                     char[] charsToTrim = { 'h', 'H' };
@@ -295,15 +295,15 @@ namespace CommandInterfaceESP302
                     // ignored.
                     if (valStringNumber >= 2)
                     {
-                        if (false == int.TryParse(valStrings[0], out errorness))
+                        if (false == int.TryParse(valStrings[0], out errorCode))
                         {
                             errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
                         }
                         else
                         {
-                            if (errorness != 0)
+                            if (errorCode != 0)
                             {
-                                errstring = errorness.ToString();
+                                errstring = errorCode.ToString();
                             }
                         }
                     }
@@ -380,22 +380,22 @@ namespace CommandInterfaceESP302
 				if (strResult.Length > 0)
 				{
 					strResult = strResult.Trim();
-					int errorness = 0;
+					int errorCode = 0;
 					string[] valStrings = strResult.Split(',');
 					int valStringNumber = valStrings.Length;
 					char[] charsToTrim = { 'h', 'H' };
 					// Two fields are required: error code and enable flag.
 					if (valStringNumber >= 2)
 					{
-						if (false == int.TryParse(valStrings[0], out errorness))
+						if (false == int.TryParse(valStrings[0], out errorCode))
 						{
 							errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
 						}
 						else
 						{
-							if (errorness != 0)
+							if (errorCode != 0)
 							{
-								errstring = errorness.ToString();
+								errstring = errorCode.ToString();
 							}
 							else
 							{
@@ -485,22 +485,22 @@ namespace CommandInterfaceESP302
                 if (strResult.Length > 0)
                 {
                     strResult = strResult.Trim();
-                    int errorness = 0;
+                    int errorCode = 0;
                     string[] valStrings = strResult.Split(',');
                     int valStringNumber = valStrings.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     // The setter reply is checked only for the error code in its first field.
                     if (valStringNumber >= 2)
                     {
-                        if (false == int.TryParse(valStrings[0], out errorness))
+                        if (false == int.TryParse(valStrings[0], out errorCode))
                         {
                             errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
                         }
                         else
                         {
-                            if (errorness != 0)
+                            if (errorCode != 0)
                             {
-                                errstring = errorness.ToString();
+                                errstring = errorCode.ToString();
                             }
                         }
                     }
@@ -575,21 +575,21 @@ namespace CommandInterfaceESP302
 				if (strResult.Length > 0)
 				{
 					strResult = strResult.Trim();
-					int errorness = 0;
+					int errorCode = 0;
 					string[] valStrings = strResult.Split(',');
 					int valStringNumber = valStrings.Length;
 					char[] charsToTrim = { 'h', 'H' };
 					if (valStringNumber >= 2)
 					{
-						if (false == int.TryParse(valStrings[0], out errorness))
+						if (false == int.TryParse(valStrings[0], out errorCode))
 						{
 							errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
 						}
 						else
 						{
-							if (errorness != 0)
+							if (errorCode != 0)
 							{
-								errstring = errorness.ToString();
+								errstring = errorCode.ToString();
 							}
 							else
 							{
@@ -677,21 +677,21 @@ namespace CommandInterfaceESP302
                 if (strResult.Length > 0)
                 {
                     strResult = strResult.Trim();
-                    int errorness = 0;
+                    int errorCode = 0;
                     string[] valStrings = strResult.Split(',');
                     int valStringNumber = valStrings.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valStringNumber >= 2)
                     {
-                        if (false == int.TryParse(valStrings[0], out errorness))
+                        if (false == int.TryParse(valStrings[0], out errorCode))
                         {
                             errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
                         }
                         else
                         {
-                            if (errorness != 0)
+                            if (errorCode != 0)
                             {
-                                errstring = errorness.ToString();
+                                errstring = errorCode.ToString();
                             }
                         }
                     }
@@ -768,7 +768,7 @@ namespace CommandInterfaceESP302
 				if (strResult.Length > 0)
 				{
 					strResult = strResult.Trim();
-					int errorness = 0;
+					int errorCode = 0;
 					string[] valStrings = strResult.Split(',');
 					int valStringNumber = valStrings.Length;
 					char[] charsToTrim = { 'h', 'H' };
@@ -776,15 +776,15 @@ namespace CommandInterfaceESP302
 					// bit.
 					if (valStringNumber >= 3)
 					{
-						if (false == int.TryParse(valStrings[0], out errorness))
+						if (false == int.TryParse(valStrings[0], out errorCode))
 						{
 							errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
 						}
 						else
 						{
-							if (errorness != 0)
+							if (errorCode != 0)
 							{
-								errstring = errorness.ToString();
+								errstring = errorCode.ToString();
 							}
 							else
 							{
@@ -892,21 +892,21 @@ namespace CommandInterfaceESP302
                 if (strResult.Length > 0)
                 {
                     strResult = strResult.Trim();
-                    int errorness = 0;
+                    int errorCode = 0;
                     string[] valStrings = strResult.Split(',');
                     int valStringNumber = valStrings.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valStringNumber >= 2)
                     {
-                        if (false == int.TryParse(valStrings[0], out errorness))
+                        if (false == int.TryParse(valStrings[0], out errorCode))
                         {
                             errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
                         }
                         else
                         {
-                            if (errorness != 0)
+                            if (errorCode != 0)
                             {
-                                errstring = errorness.ToString();
+                                errstring = errorCode.ToString();
                             }
                         }
                     }
@@ -981,21 +981,21 @@ namespace CommandInterfaceESP302
 				if (strResult.Length > 0)
 				{
 					strResult = strResult.Trim();
-					int errorness = 0;
+					int errorCode = 0;
 					string[] valStrings = strResult.Split(',');
 					int valStringNumber = valStrings.Length;
 					char[] charsToTrim = { 'h', 'H' };
 					if (valStringNumber >= 2)
 					{
-						if (false == int.TryParse(valStrings[0], out errorness))
+						if (false == int.TryParse(valStrings[0], out errorCode))
 						{
 							errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
 						}
 						else
 						{
-							if (errorness != 0)
+							if (errorCode != 0)
 							{
-								errstring = errorness.ToString();
+								errstring = errorCode.ToString();
 							}
 							else
 							{
@@ -1083,21 +1083,21 @@ namespace CommandInterfaceESP302
                 if (strResult.Length > 0)
                 {
                     strResult = strResult.Trim();
-                    int errorness = 0;
+                    int errorCode = 0;
                     string[] valStrings = strResult.Split(',');
                     int valStringNumber = valStrings.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valStringNumber >= 2)
                     {
-                        if (false == int.TryParse(valStrings[0], out errorness))
+                        if (false == int.TryParse(valStrings[0], out errorCode))
                         {
                             errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
                         }
                         else
                         {
-                            if (errorness != 0)
+                            if (errorCode != 0)
                             {
-                                errstring = errorness.ToString();
+                                errstring = errorCode.ToString();
                             }
                         }
                     }
@@ -1172,21 +1172,21 @@ namespace CommandInterfaceESP302
 				if (strResult.Length > 0)
 				{
 					strResult = strResult.Trim();
-					int errorness = 0;
+					int errorCode = 0;
 					string[] valStrings = strResult.Split(',');
 					int valStringNumber = valStrings.Length;
 					char[] charsToTrim = { 'h', 'H' };
 					if (valStringNumber >= 2)
 					{
-						if (false == int.TryParse(valStrings[0], out errorness))
+						if (false == int.TryParse(valStrings[0], out errorCode))
 						{
 							errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
 						}
 						else
 						{
-							if (errorness != 0)
+							if (errorCode != 0)
 							{
-								errstring = errorness.ToString();
+								errstring = errorCode.ToString();
 							}
 							else
 							{
@@ -1275,22 +1275,22 @@ namespace CommandInterfaceESP302
 				if (strResult.Length > 0)
 				{
 					strResult = strResult.Trim();
-					int errorness = 0;
+					int errorCode = 0;
 					string[] valStrings = strResult.Split(',');
 					int valStringNumber = valStrings.Length;
 					char[] charsToTrim = { 'h', 'H' };
 					// Two fields are required: error code and compensation value.
 					if (valStringNumber >= 2)
 					{
-						if (false == int.TryParse(valStrings[0], out errorness))
+						if (false == int.TryParse(valStrings[0], out errorCode))
 						{
 							errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
 						}
 						else
 						{
-							if (errorness != 0)
+							if (errorCode != 0)
 							{
-								errstring = errorness.ToString();
+								errstring = errorCode.ToString();
 							}
 							else
 							{
@@ -1386,21 +1386,21 @@ namespace CommandInterfaceESP302
                 if (strResult.Length > 0)
                 {
                     strResult = strResult.Trim();
-                    int errorness = 0;
+                    int errorCode = 0;
                     string[] valStrings = strResult.Split(',');
                     int valStringNumber = valStrings.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valStringNumber >= 2)
                     {
-                        if (false == int.TryParse(valStrings[0], out errorness))
+                        if (false == int.TryParse(valStrings[0], out errorCode))
                         {
                             errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
                         }
                         else
                         {
-                            if (errorness != 0)
+                            if (errorCode != 0)
                             {
-                                errstring = errorness.ToString();
+                                errstring = errorCode.ToString();
                             }
                         }
                     }
@@ -1495,7 +1495,7 @@ namespace CommandInterfaceESP302
                 if (strResult.Length > 0)
                 {
                     strResult = strResult.Trim();
-                    int errorness = 0;
+                    int errorCode = 0;
                     string[] valStrings = strResult.Split(',');
                     int valStringNumber = valStrings.Length;
                     char[] charsToTrim = { 'h', 'H' };
@@ -1503,15 +1503,15 @@ namespace CommandInterfaceESP302
                     // acquired data back to the caller.
                     if (valStringNumber >= 2)
                     {
-                        if (false == int.TryParse(valStrings[0], out errorness))
+                        if (false == int.TryParse(valStrings[0], out errorCode))
                         {
                             errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
                         }
                         else
                         {
-                            if (errorness != 0)
+                            if (errorCode != 0)
                             {
-                                errstring = errorness.ToString();
+                                errstring = errorCode.ToString();
                             }
                         }
                     }
@@ -1582,22 +1582,22 @@ namespace CommandInterfaceESP302
 				if (strResult.Length > 0)
 				{
 					strResult = strResult.Trim();
-					int errorness = 0;
+					int errorCode = 0;
 					string[] valStrings = strResult.Split(',');
 					int valStringNumber = valStrings.Length;
 					char[] charsToTrim = { 'h', 'H' };
 					// A reply without a comma is treated as an error and returned whole.
 					if (valStringNumber >= 2)
 					{
-						if (false == int.TryParse(valStrings[0], out errorness))
+						if (false == int.TryParse(valStrings[0], out errorCode))
 						{
 							errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
 						}
 						else
 						{
-							if (errorness != 0)
+							if (errorCode != 0)
 							{
-								errstring = errorness.ToString();
+								errstring = errorCode.ToString();
 							}
 						}
 					}
@@ -1669,21 +1669,21 @@ namespace CommandInterfaceESP302
                 if (strResult.Length > 0)
                 {
                     strResult = strResult.Trim();
-                    int errorness = 0;
+                    int errorCode = 0;
                     string[] valStrings = strResult.Split(',');
                     int valStringNumber = valStrings.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valStringNumber >= 2)
                     {
-                        if (false == int.TryParse(valStrings[0], out errorness))
+                        if (false == int.TryParse(valStrings[0], out errorCode))
                         {
                             errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
                         }
                         else
                         {
-                            if (errorness != 0)
+                            if (errorCode != 0)
                             {
-                                errstring = errorness.ToString();
+                                errstring = errorCode.ToString();
                             }
                         }
                     }
@@ -1754,7 +1754,7 @@ namespace CommandInterfaceESP302
                 if (strResult.Length > 0)
                 {
                     strResult = strResult.Trim();
-                    int errorness = 0;
+                    int errorCode = 0;
                     string[] valStrings = strResult.Split(',');
                     int valStringNumber = valStrings.Length;
                     char[] charsToTrim = { 'h', 'H' };
@@ -1762,15 +1762,15 @@ namespace CommandInterfaceESP302
                     // code is read.
                     if (valStringNumber >= 2)
                     {
-                        if (false == int.TryParse(valStrings[0], out errorness))
+                        if (false == int.TryParse(valStrings[0], out errorCode))
                         {
                             errstring = strCommand + "() has failed: An Error has occurred during " + valStrings[0] + " converstion to int type";
                         }
                         else
                         {
-                            if (errorness != 0)
+                            if (errorCode != 0)
                             {
-                                errstring = errorness.ToString();
+                                errstring = errorCode.ToString();
                             }
                         }
                     }

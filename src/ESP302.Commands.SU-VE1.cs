@@ -57,27 +57,27 @@ namespace CommandInterfaceESP302
             // A command is built as axis prefix, then mnemonic, then any value: "1", "SU?" and ""
             // give "1SU?".
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
+            String receivedString = String.Empty;
             // Three DeviceQuery results are handled here: 0 means a reply was read, -2 is reported
             // like a missing socket, and -1 takes the socket's last error text.
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
                     // Trim removes surrounding whitespace such as a line terminator, so the last
                     // field parses: "0,12.5\r\n" becomes "0,12.5".
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     Char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         // The first field is the controller's status, and only 0 means the command
                         // succeeded. It is parsed as a plain integer, so "0" passes but " 0x"
                         // fails.
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -88,18 +88,18 @@ namespace CommandInterfaceESP302
                             }
                             else
                             {
-                                Single paramValue_010;
+                                Single paramValue;
                                 // A trailing 'h' or 'H' is cut off before parsing, so "4.5h"
                                 // parses as 4.5. Invariant format info makes '.' the decimal
                                 // separator whatever the thread culture is.
-                                if (Single.TryParse(s1[1].Trim().TrimEnd(charsToTrim),
-                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue_010))
+                                if (Single.TryParse(receivedFields[1].Trim().TrimEnd(charsToTrim),
+                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue))
                                 {
-                                    encoderResolution = paramValue_010;
+                                    encoderResolution = paramValue;
                                 }
                                 else
                                 {
-                                    errstring = toSendString + "() has failed: An Error has occurred during " + s1[1] + " converstion to float type";
+                                    errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[1] + " converstion to float type";
                                 }
                             }
                         }
@@ -107,7 +107,7 @@ namespace CommandInterfaceESP302
                         {
                             // Conversion failures name the sent command followed by "()", e.g.
                             // "1SU?() has failed: ...".
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
@@ -115,14 +115,14 @@ namespace CommandInterfaceESP302
                         // A reply without a comma splits into a single field and is taken as a
                         // failure, with the whole reply as the error text. "0," splits into "0"
                         // and an empty field, which passes the two-field check.
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
                     // An empty reply counts as a failure. LogResponseError must fill errstring
                     // from Error_005 so that the method returns -1.
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -192,23 +192,23 @@ namespace CommandInterfaceESP302
 
             // Axis 1 with value 2.5 gives "1SU" followed by the formatted value.
             String toSendString = axisNumberString + commandString + encoderResolutionString;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     // A set command returns no value, so "0," with its empty second field is the
                     // normal success reply.
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             // A zero status leaves errstring empty, and the method returns 0.
                             if (errorCodeReturn != 0)
@@ -218,17 +218,17 @@ namespace CommandInterfaceESP302
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -295,16 +295,16 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     // TB? must return a status, a code, a time stamp and a message. A reply with
                     // fewer than four fields is treated as a failure, and the raw reply becomes
@@ -312,7 +312,7 @@ namespace CommandInterfaceESP302
                     if (valuesCount >= 4)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -320,52 +320,52 @@ namespace CommandInterfaceESP302
                             }
                             else
                             {
-                                Int32 paramValue_010;
+                                Int32 paramValue;
                                 // Int32 parsing with NumberStyles.Any accepts a decimal point only
                                 // when the fraction is zero. "12.0" gives 12, but "12.5" fails and
                                 // produces the conversion message below.
-                                if (Int32.TryParse(s1[1].Trim().TrimEnd(charsToTrim),
-                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue_010))
+                                if (Int32.TryParse(receivedFields[1].Trim().TrimEnd(charsToTrim),
+                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue))
                                 {
-                                    errorCodeESP = paramValue_010;
+                                    errorCodeESP = paramValue;
                                 }
                                 else
                                 {
-                                    errstring = toSendString + "() has failed: An Error has occurred during " + s1[1] + " converstion to Int32 type";
+                                    errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[1] + " converstion to Int32 type";
                                 }
                                 // This parse runs even when the previous one failed. Its message
                                 // then replaces the earlier one, so errstring names only the last
                                 // field that could not be converted.
-                                Int32 paramValue_011;
-                                if (Int32.TryParse(s1[2].Trim().TrimEnd(charsToTrim),
-                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue_011))
+                                Int32 timeStampValue;
+                                if (Int32.TryParse(receivedFields[2].Trim().TrimEnd(charsToTrim),
+                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out timeStampValue))
                                 {
-                                    timeStamp = paramValue_011;
+                                    timeStamp = timeStampValue;
                                 }
                                 else
                                 {
-                                    errstring = toSendString + "() has failed: An Error has occurred during " + s1[2] + " converstion to Int32 type";
+                                    errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[2] + " converstion to Int32 type";
                                 }
                                 // errorMessage receives the whole trimmed reply, including the
                                 // leading status field and the two numeric fields. For example,
                                 // "0,7,1234,text" is stored unchanged, and only the second and
                                 // third fields are parsed into separate outputs.
-                                errorMessage = receivedString_1;
+                                errorMessage = receivedString;
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -427,23 +427,23 @@ namespace CommandInterfaceESP302
             String errorCodeESPString = errorCodeESP.ToString(CultureInfo.InvariantCulture);
 
             String toSendString = axisNumberString + commandString + errorCodeESPString;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
                         // Only the status field is checked; the reply text is passed back
                         // unparsed.
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -453,22 +453,22 @@ namespace CommandInterfaceESP302
                             {
                                 // errorMessage holds the whole trimmed reply, leading "0,"
                                 // included, not only the message field.
-                                errorMessage = receivedString_1;
+                                errorMessage = receivedString;
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -530,21 +530,21 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -552,33 +552,33 @@ namespace CommandInterfaceESP302
                             }
                             else
                             {
-                                Int32 paramValue_010;
+                                Int32 paramValue;
                                 // A value with a non-zero fraction, such as "3.5", fails this
                                 // integer parse even with NumberStyles.Any.
-                                if (Int32.TryParse(s1[1].Trim().TrimEnd(charsToTrim),
-                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue_010))
+                                if (Int32.TryParse(receivedFields[1].Trim().TrimEnd(charsToTrim),
+                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue))
                                 {
-                                    errorCodeESP = paramValue_010;
+                                    errorCodeESP = paramValue;
                                 }
                                 else
                                 {
-                                    errstring = toSendString + "() has failed: An Error has occurred during " + s1[1] + " converstion to Int32 type";
+                                    errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[1] + " converstion to Int32 type";
                                 }
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -639,21 +639,21 @@ namespace CommandInterfaceESP302
             String queryTypeString = queryType.ToString(CultureInfo.InvariantCulture);
 
             String toSendString = axisNumberString + commandString + queryTypeString;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -662,17 +662,17 @@ namespace CommandInterfaceESP302
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -735,20 +735,20 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     Char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -756,33 +756,33 @@ namespace CommandInterfaceESP302
                             }
                             else
                             {
-                                Single paramValue_010;
+                                Single paramValue;
                                 // This uses the same trimming and invariant parsing as SU_Get, so
                                 // "-1.25" parses as -1.25.
-                                if (Single.TryParse(s1[1].Trim().TrimEnd(charsToTrim),
-                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue_010))
+                                if (Single.TryParse(receivedFields[1].Trim().TrimEnd(charsToTrim),
+                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue))
                                 {
-                                    currentPosition = paramValue_010;
+                                    currentPosition = paramValue;
                                 }
                                 else
                                 {
-                                    errstring = toSendString + "() has failed: An Error has occurred during " + s1[1] + " converstion to float type";
+                                    errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[1] + " converstion to float type";
                                 }
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -846,22 +846,22 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     // Two fields are the minimum accepted, whatever the number of axes reported.
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -872,22 +872,22 @@ namespace CommandInterfaceESP302
                                 // statusData holds the whole trimmed reply, so it still starts
                                 // with the "0," status field. Callers must strip that field
                                 // themselves.
-                                statusData = receivedString_1;
+                                statusData = receivedString;
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -950,21 +950,21 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -974,22 +974,22 @@ namespace CommandInterfaceESP302
                             {
                                 // twoStatusBytes holds the whole trimmed reply, so it still starts
                                 // with the "0," status field.
-                                twoStatusBytes = receivedString_1;
+                                twoStatusBytes = receivedString;
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -1051,20 +1051,20 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     Char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -1072,32 +1072,32 @@ namespace CommandInterfaceESP302
                             }
                             else
                             {
-                                Single paramValue_010;
+                                Single paramValue;
                                 // This uses the same trimming and invariant parsing as TP.
-                                if (Single.TryParse(s1[1].Trim().TrimEnd(charsToTrim),
-                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue_010))
+                                if (Single.TryParse(receivedFields[1].Trim().TrimEnd(charsToTrim),
+                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue))
                                 {
-                                    currentVelocity = paramValue_010;
+                                    currentVelocity = paramValue;
                                 }
                                 else
                                 {
-                                    errstring = toSendString + "() has failed: An Error has occurred during " + s1[1] + " converstion to float type";
+                                    errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[1] + " converstion to float type";
                                 }
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -1159,21 +1159,21 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -1183,22 +1183,22 @@ namespace CommandInterfaceESP302
                             {
                                 // oneStatusByte holds the whole trimmed reply, so it still starts
                                 // with the "0," status field.
-                                oneStatusByte = receivedString_1;
+                                oneStatusByte = receivedString;
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -1260,21 +1260,21 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -1284,22 +1284,22 @@ namespace CommandInterfaceESP302
                             {
                                 // threeStatusByte holds the whole trimmed reply, so it still
                                 // starts with the "0," status field.
-                                threeStatusByte = receivedString_1;
+                                threeStatusByte = receivedString;
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -1361,21 +1361,21 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -1384,17 +1384,17 @@ namespace CommandInterfaceESP302
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -1455,21 +1455,21 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -1478,17 +1478,17 @@ namespace CommandInterfaceESP302
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -1549,21 +1549,21 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -1572,17 +1572,17 @@ namespace CommandInterfaceESP302
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -1644,21 +1644,21 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     Char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -1666,32 +1666,32 @@ namespace CommandInterfaceESP302
                             }
                             else
                             {
-                                Single paramValue_010;
+                                Single paramValue;
                                 // This uses the same trimming and invariant parsing as SU_Get.
-                                if (Single.TryParse(s1[1].Trim().TrimEnd(charsToTrim),
-                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue_010))
+                                if (Single.TryParse(receivedFields[1].Trim().TrimEnd(charsToTrim),
+                                    NumberStyles.Any, NumberFormatInfo.InvariantInfo, out paramValue))
                                 {
-                                    velocityValue = paramValue_010;
+                                    velocityValue = paramValue;
                                 }
                                 else
                                 {
-                                    errstring = toSendString + "() has failed: An Error has occurred during " + s1[1] + " converstion to float type";
+                                    errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[1] + " converstion to float type";
                                 }
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -1755,21 +1755,21 @@ namespace CommandInterfaceESP302
 
             // Axis 1 with value 10 gives "1VA" followed by the formatted value.
             String toSendString = axisNumberString + commandString + velocityValueString;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -1778,17 +1778,17 @@ namespace CommandInterfaceESP302
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -1850,21 +1850,21 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -1875,22 +1875,22 @@ namespace CommandInterfaceESP302
                                 // versionString holds the whole trimmed reply, leading "0,"
                                 // included. Any commas inside the version text are kept, because
                                 // the split fields are only used to check the status.
-                                versionString = receivedString_1;
+                                versionString = receivedString;
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)
@@ -1952,21 +1952,21 @@ namespace CommandInterfaceESP302
             String valueParam = String.Empty;
 
             String toSendString = axisNumberString + commandString + valueParam;
-            String receivedString_1 = String.Empty;
-            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString_1);
+            String receivedString = String.Empty;
+            Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
             {
-                if (receivedString_1.Length > 0)
+                if (receivedString.Length > 0)
                 {
-                    receivedString_1 = receivedString_1.Trim();
+                    receivedString = receivedString.Trim();
                     Int32 errorCodeReturn = 0;
-                    String[] s1 = receivedString_1.Split(',');
-                    Int32 valuesCount = s1.Length;
+                    String[] receivedFields = receivedString.Split(',');
+                    Int32 valuesCount = receivedFields.Length;
                     char[] charsToTrim = { 'h', 'H' };
                     if (valuesCount >= 2)
                     {
                         
-                        if (Int32.TryParse(s1[0], out errorCodeReturn))
+                        if (Int32.TryParse(receivedFields[0], out errorCodeReturn))
                         {
                             if (errorCodeReturn != 0)
                             {
@@ -1976,22 +1976,22 @@ namespace CommandInterfaceESP302
                             {
                                 // versionString holds the whole trimmed reply, leading "0,"
                                 // included, with any commas inside the text kept.
-                                versionString = receivedString_1;
+                                versionString = receivedString;
                             }
                         }
                         else
                         {
-                            errstring = toSendString + "() has failed: An Error has occurred during " + s1[0] + " converstion to int type";
+                            errstring = toSendString + "() has failed: An Error has occurred during " + receivedFields[0] + " converstion to int type";
                         }
                     }
                     else
                     {
-                        errstring = receivedString_1;
+                        errstring = receivedString;
                     }
                 }
                 else
                 {
-                    LogResponseError("Error_005", out errstring, toSendString, receivedString_1);
+                    LogResponseError("Error_005", out errstring, toSendString, receivedString);
                 }
             }
             else if (result == -2)

@@ -417,14 +417,14 @@ namespace CommandInterfaceESP302
                                 intIndex++;		// the second value
 
 
-                                float returnValue2 = 0;
+                                float returnValue = 0;
                                 // All trailing 'h' and 'H' characters are stripped before parsing,
                                 // so "0.25h" reads as 0.25 and "1hH" as 1. NumberStyles.Any with
                                 // the invariant culture accepts a sign, an exponent such as
                                 // "2.5E-1", and '.' as the decimal point.
-                                if (float.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue2) == true)
+                                if (float.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue) == true)
                                 {
-                                    velocityFeedForwardGain = returnValue2;
+                                    velocityFeedForwardGain = returnValue;
                                 }
                                 else
                                 {
@@ -644,12 +644,12 @@ namespace CommandInterfaceESP302
                                 intIndex++;		// the second value
 
 
-                                float returnValue2 = 0;
+                                float returnValue = 0;
                                 // This uses the same trailing 'h'/'H' trim and invariant float
                                 // parse as the gain query.
-                                if (float.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue2) == true)
+                                if (float.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue) == true)
                                 {
-                                    velocityValue = returnValue2;
+                                    velocityValue = returnValue;
                                 }
                                 else
                                 {
@@ -1264,15 +1264,15 @@ namespace CommandInterfaceESP302
                                 intIndex++;		// the second value
 
 
-                                int returnValue2 = 0;
+                                int returnValue = 0;
                                 // With NumberStyles.Any, an int parse also accepts a decimal point
                                 // when the fraction is all zeros, so "3.0" reads as 3 but "3.5"
                                 // fails. A trailing 'h'/'H' is removed first, and the remaining
                                 // digits are read as decimal, since NumberStyles.Any excludes hex.
                                 // So "12h" reads as 12 and "1Ah" fails.
-                                if (int.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue2) == true)
+                                if (int.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue) == true)
                                 {
-                                    eStopConfiguration = returnValue2;
+                                    eStopConfiguration = returnValue;
                                 }
                                 else
                                 {
@@ -1487,12 +1487,12 @@ namespace CommandInterfaceESP302
                                 intIndex++;		// the second value
 
 
-                                int returnValue2 = 0;
+                                int returnValue = 0;
                                 // This uses the same parse as ZE_Get: trailing 'h'/'H' removed,
                                 // decimal digits only, and "3.0" accepted as 3.
-                                if (int.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue2) == true)
+                                if (int.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue) == true)
                                 {
-                                    followingErrorConfiguration = returnValue2;
+                                    followingErrorConfiguration = returnValue;
                                 }
                                 else
                                 {
@@ -1705,12 +1705,12 @@ namespace CommandInterfaceESP302
                                 intIndex++;		// the second value
 
 
-                                int returnValue2 = 0;
+                                int returnValue = 0;
                                 // This uses the same parse as ZE_Get: trailing 'h'/'H' removed,
                                 // decimal digits only, and a zero fraction tolerated.
-                                if (int.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue2) == true)
+                                if (int.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue) == true)
                                 {
-                                    hardwareLimitConfiguration = returnValue2;
+                                    hardwareLimitConfiguration = returnValue;
                                 }
                                 else
                                 {
@@ -1923,12 +1923,12 @@ namespace CommandInterfaceESP302
                                 intIndex++;		// the second value
 
 
-                                int returnValue2 = 0;
+                                int returnValue = 0;
                                 // This uses the same parse as ZE_Get: trailing 'h'/'H' removed,
                                 // decimal digits only, and a zero fraction tolerated.
-                                if (int.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue2) == true)
+                                if (int.TryParse(strValues[intIndex].Trim().TrimEnd(charsToTrim), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out returnValue) == true)
                                 {
-                                    softwareLimitConfiguration = returnValue2;
+                                    softwareLimitConfiguration = returnValue;
                                 }
                                 else
                                 {
