@@ -1451,10 +1451,10 @@ namespace CommandInterfaceESP302
             }
             String commandString = "UH";
             // The bit number takes the place of the axis prefix, so bit 1 gives "1UH".
-            String axisNumberString = digitalIOBitNumber.ToString(CultureInfo.InvariantCulture);
+            String bitNumberString = digitalIOBitNumber.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
-            String toSendString = axisNumberString + commandString + valueParam;
+            String toSendString = bitNumberString + commandString + valueParam;
             String receivedString = String.Empty;
             Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
@@ -1545,10 +1545,10 @@ namespace CommandInterfaceESP302
             }
             String commandString = "UL";
             // The bit number takes the place of the axis prefix, so bit 1 gives "1UL".
-            String axisNumberString = digitalIOBitNumber.ToString(CultureInfo.InvariantCulture);
+            String bitNumberString = digitalIOBitNumber.ToString(CultureInfo.InvariantCulture);
             String valueParam = String.Empty;
 
-            String toSendString = axisNumberString + commandString + valueParam;
+            String toSendString = bitNumberString + commandString + valueParam;
             String receivedString = String.Empty;
             Int32 result = m_socket.DeviceQuery(toSendString, out receivedString);
             if (result == 0)
